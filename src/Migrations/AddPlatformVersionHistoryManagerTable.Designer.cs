@@ -1,0 +1,27 @@
+namespace Sellerix.PlatformVersions.DAL.Repository.NpgsqlEF.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.0")]
+    public sealed partial class AddPlatformVersionHistoryManagerTable : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(AddPlatformVersionHistoryManagerTable));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202007091203588_AddPlatformVersionHistoryManagerTable"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}
