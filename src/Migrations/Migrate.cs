@@ -7,7 +7,7 @@ namespace Sellerix.PlatformVersions.DAL.Repository.NpgsqlEF.Migrations
     {
         public static void RunMigrations(string connectionString)
         {
-            using var context = new NpgsqlEFContext(new DbContextOptionsBuilder<NpgsqlEFContext>().UseNpgsql(connectionString).Options);
+            using var context = new NpgsqlEFContext(new DbContextOptionsBuilder<NpgsqlEFContext>().UseNpgsql(connectionString, o => o.MigrationsHistoryTable("__EFMigrationsHistory", "dbo")).Options);
             // Applies every pending migration in order before seeding, so the seed step always
             // sees the current schema.
             context.Database.Migrate();
