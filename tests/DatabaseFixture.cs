@@ -1,6 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Sellerix.PlatformVersions.DAL.Repository.Base;
 using Sellerix.PlatformVersions.DAL.Repository.NpgsqlEF.DBHelpers;
 using Sellerix.PlatformVersions.DAL.Repository.NpgsqlEF.Extensions;
 using Sellerix.PlatformVersions.DAL.Repository.NpgsqlEF.Migrations;
@@ -37,6 +38,23 @@ public class DatabaseFixture
     public string ConnectionString { get; }
 
     public IServiceProvider Services { get; }
+
+    /// <summary> Runs the job on a repository of a new scope, then saves through the scope's unit of work </summary>
+    public async Task InScope<TRepository>(Func<TRepository, Task> job)
+        where TRepository : notnull
+    {
+        using var scope = Services.CreateScope();
+        await job(scope.ServiceProvider.GetRequiredService<TRepository>());
+        await scope.ServiceProvider.GetRequiredService<IPlatformVersionUnitOfWork>().SaveChangesAsync();
+    }
+
+    public Task InScope<TRepository>(Action<TRepository> job)
+        where TRepository : notnull =>
+        InScope<TRepository>(repository =>
+        {
+            job(repository);
+            return Task.CompletedTask;
+        });
 
     public NpgsqlEFContext NewContext() =>
         new(new DbContextOptionsBuilder<NpgsqlEFContext>().UseNpgsql(ConnectionString).Options);
