@@ -7,13 +7,12 @@ namespace Sellerix.PlatformVersions.DAL.Repository.NpgsqlEF.Migrations
     {
         public override void Up()
         {
-            // HashCode is part of the key, so the key is dropped before the column and rebuilt
-            // after it.
+            // HashCode is part of the key, so the key is dropped before the column changes and
+            // rebuilt after it.
             DropPrimaryKey("dbo.PlatformHashKeys");
-            DropColumn("dbo.PlatformHashKeys", "HashCode");
-            // Old hash values are discarded, not converted. The column is non-nullable because it
-            // belongs to the key.
-            AddColumn("dbo.PlatformHashKeys", "HashCode", c => c.Binary(nullable: false));
+            // Old hash values are hex text and are converted to their bytes, so the rebuilt key keeps
+            // the rows apart. The column stays non-nullable because it belongs to the key.
+            Sql(@"ALTER TABLE ""dbo"".""PlatformHashKeys"" ALTER COLUMN ""HashCode"" TYPE bytea USING decode(""HashCode"", 'hex')");
             AddPrimaryKey("dbo.PlatformHashKeys", new[] {"PlatformId", "HashCode"});
             
         }
@@ -21,8 +20,7 @@ namespace Sellerix.PlatformVersions.DAL.Repository.NpgsqlEF.Migrations
         public override void Down()
         {
             DropPrimaryKey("dbo.PlatformHashKeys");
-            DropColumn("dbo.PlatformHashKeys", "HashCode");
-            AddColumn("dbo.PlatformHashKeys", "HashCode", c => c.String(nullable: false, maxLength: 128));
+            Sql(@"ALTER TABLE ""dbo"".""PlatformHashKeys"" ALTER COLUMN ""HashCode"" TYPE varchar(128) USING encode(""HashCode"", 'hex')");
             AddPrimaryKey("dbo.PlatformHashKeys", new[] {"PlatformId", "HashCode"});
         }
     }
