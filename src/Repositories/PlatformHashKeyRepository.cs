@@ -139,9 +139,7 @@ CancellationToken? cancellationToken = default)
 
             // Platform ids are group keys, so each one occurs once and building the dictionary
             // cannot hit a duplicate key.
-            var result = await query.ToDictionaryAsync(x => x.PlatformId, x => x.HashKeys, cancellationToken ?? CancellationToken.None);
-
-            return result;
+            return await query.ToDictionaryAsync(x => x.PlatformId, x => x.HashKeys, cancellationToken ?? CancellationToken.None);
         }
 
 
