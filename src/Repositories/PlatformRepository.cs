@@ -100,8 +100,8 @@ namespace Sellerix.PlatformVersions.DAL.Repository.NpgsqlEF.Repositories
                 .ToListAsync(cancellationToken ?? CancellationToken.None);
 
         /// <summary>
-        /// Names are not shown to be unique, so if several rows share a name, whichever comes back
-        /// first is returned; null when none match.
+        /// Names are unique (index Platforms_IX_Name), so at most one row matches; null when none
+        /// does.
         /// </summary>
         public async Task<Platform?> GetPlatformByNameAsync(
             string platformName,
